@@ -1,0 +1,57 @@
+// Stand-in for System.Data.OleDb, which Mono does not implement: only the members Back end calls,
+// handing the work to MariaDB through MySqlConnector. Of the OLE DB connection string it reads
+// Initial Catalog as the database and Integrated Security as signing in as the current OS account;
+// OLEDB_DATA_SOURCE, when set, stands in for Data Source (a host, or a local socket's path).
+using System.Data.Common;
+using MySqlConnector;
+
+namespace System.Data.OleDb
+{
+    public class OleDbConnection
+    {
+        internal readonly MySqlConnection Connection;
+
+        public OleDbConnection(string connectionString)
+        {
+            var given = new DbConnectionStringBuilder { ConnectionString = connectionString };
+            var target = new MySqlConnectionStringBuilder
+            {
+                Server = Environment.GetEnvironmentVariable("OLEDB_DATA_SOURCE") ?? (string)given["Data Source"],
+                Database = (string)given["Initial Catalog"],
+            };
+            if (given.ContainsKey("Integrated Security"))
+                target.UserID = Environment.UserName;
+            Connection = new MySqlConnection(target.ConnectionString);
+        }
+
+        public ConnectionState State => Connection.State;
+
+        public void Open() => Connection.Open();
+
+        public void Close() => Connection.Close();
+    }
+
+    public class OleDbCommand
+    {
+        private readonly MySqlCommand command;
+
+        public OleDbCommand(string cmdText, OleDbConnection connection)
+        {
+            command = new MySqlCommand(cmdText, connection.Connection);
+        }
+
+        public int ExecuteNonQuery() => command.ExecuteNonQuery();
+    }
+
+    public class OleDbDataAdapter
+    {
+        private readonly MySqlDataAdapter adapter;
+
+        public OleDbDataAdapter(string selectCommandText, OleDbConnection selectConnection)
+        {
+            adapter = new MySqlDataAdapter(selectCommandText, selectConnection.Connection);
+        }
+
+        public int Fill(DataSet dataSet, string srcTable) => adapter.Fill(dataSet, srcTable);
+    }
+}
