@@ -31,25 +31,32 @@ namespace System.Data.OleDb
         public void Close() => Connection.Close();
     }
 
-    public class OleDbCommand
+    public class OleDbCommand : IDisposable
     {
-        private readonly MySqlCommand command;
+        internal readonly MySqlCommand Command;
 
         public OleDbCommand(string cmdText, OleDbConnection connection)
         {
-            command = new MySqlCommand(cmdText, connection.Connection);
+            Command = new MySqlCommand(cmdText, connection.Connection);
         }
 
-        public int ExecuteNonQuery() => command.ExecuteNonQuery();
+        public MySqlParameterCollection Parameters => Command.Parameters;
+
+        public int ExecuteNonQuery() => Command.ExecuteNonQuery();
+
+        public void Dispose() => Command.Dispose();
     }
 
     public class OleDbDataAdapter
     {
         private readonly MySqlDataAdapter adapter;
 
+        public OleDbCommand SelectCommand { get; }
+
         public OleDbDataAdapter(string selectCommandText, OleDbConnection selectConnection)
         {
-            adapter = new MySqlDataAdapter(selectCommandText, selectConnection.Connection);
+            SelectCommand = new OleDbCommand(selectCommandText, selectConnection);
+            adapter = new MySqlDataAdapter(SelectCommand.Command);
         }
 
         public int Fill(DataSet dataSet, string srcTable) => adapter.Fill(dataSet, srcTable);

@@ -66,11 +66,12 @@ public class BackEndTests
     [Fact]
     public void ServiceReturnsTheRowsThatMatchTheCondition()
     {
-        Store(("Acme", 5), ("Beta", 30));
+        Store(("Acme", 5), ("Beta", 30), ("O'Neil", 12));
         var service = new StockInfo();
 
-        Assert.Equal(new[] { "Acme 5", "Beta 30" }, Listed(service.GetStockInfo("")));
+        Assert.Equal(new[] { "Acme 5", "Beta 30", "O'Neil 12" }, Listed(service.GetStockInfo("")));
         Assert.Equal(new[] { "Beta 30" }, Listed(service.GetStockInfo("Value > 20")));
+        Assert.Equal(new[] { "O'Neil 12" }, Listed(service.GetStockInfo("CompanyName = 'O'Neil'")));
     }
 
     [Fact]

@@ -23,9 +23,8 @@ namespace StockTableModifierRC
 
             string cmd = "UPDATE StockTable SET Value=Value+1";
 
-            OleDbCommand command = new OleDbCommand(cmd, con);
-
-            command.ExecuteNonQuery();
+            using (OleDbCommand command = new OleDbCommand(cmd, con))
+                command.ExecuteNonQuery();
         }
 
         [STAThread]

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Data;
 using System.Data.OleDb;
+using System.Text.RegularExpressions;
 using System.Web;
 using System.Web.SessionState;
 using System.Web.Services;
@@ -38,10 +39,16 @@ namespace StockTicker
 		   string wc="";
 		   if(condition == null)
 			   throw new ArgumentException("Null Argument");
+		   // One comparison of a column with a value, which the query takes as a parameter
+		   Match m=Regex.Match(condition, @"^\s*(CompanyName|Value)\s*(<=|>=|<>|!=|=|<|>|LIKE)\s*'?(.*?)'?\s*$", RegexOptions.IgnoreCase);
+		   if(!condition.Equals("") && !m.Success)
+			   throw new ArgumentException("Invalid Condition");
 		   if(!condition.Equals(""))
-			   wc=" WHERE "+condition;
+			   wc=" WHERE "+m.Groups[1].Value+" "+m.Groups[2].Value+" ?";
 		   // Instantiate the adapter and the dataset to fill
 		   OleDbDataAdapter da=new OleDbDataAdapter(cmd+wc, con);
+		   if(m.Success)
+			   da.SelectCommand.Parameters.AddWithValue("@value", m.Groups[3].Value.Replace("''", "'"));
 		   DataSet ds=new DataSet();
 		   da.Fill(ds, "Stocks");
 		   return ds;
