@@ -41,10 +41,12 @@ namespace StockTicker
 			   throw new ArgumentException("Null Argument");
 		   // One comparison of a column with a value, which the query takes as a parameter
 		   Match m=Regex.Match(condition, @"^\s*(CompanyName|Value)\s*(<=|>=|<>|!=|=|<|>|LIKE)\s*'?(.*?)'?\s*$", RegexOptions.IgnoreCase);
-		   if(!condition.Equals("") && !m.Success)
-			   throw new ArgumentException("Invalid Condition");
 		   if(!condition.Equals(""))
+		   {
+			   if(!m.Success)
+				   throw new ArgumentException("Invalid Condition");
 			   wc=" WHERE "+m.Groups[1].Value+" "+m.Groups[2].Value+" ?";
+		   }
 		   // Instantiate the adapter and the dataset to fill
 		   OleDbDataAdapter da=new OleDbDataAdapter(cmd+wc, con);
 		   if(m.Success)
