@@ -8,10 +8,10 @@ apt-get update
 apt-get install -y mono-complete mariadb-server mono-fastcgi-server4 nginx-light
 service mariadb start
 mysql < Stocks.sql
-for part in 00*/; do dotnet build "$part"; done
+for part in Stock*/; do dotnet build "$part"; done
 pkill nginx || true
 pkill -f fastcgi-mono-server4 || true
-setsid fastcgi-mono-server4 /applications=/StockTicker:"$PWD/003_StockTicker" /socket=tcp:127.0.0.1:9000 >/dev/null 2>&1 &
-nginx -c "$PWD/003_StockTicker/nginx.conf"
+setsid fastcgi-mono-server4 /applications=/StockTicker:"$PWD/StockTicker" /socket=tcp:127.0.0.1:9000 >/dev/null 2>&1 &
+nginx -c "$PWD/StockTicker/nginx.conf"
 for i in $(seq 60); do curl -sf http://localhost/StockTicker/Service1.asmx?wsdl >/dev/null && exit; sleep 1; done
 exit 1

@@ -49,7 +49,7 @@ public class BackEndTests
     public void ModifierListsEveryRowAndAddsOneAtEachPass()
     {
         Store(("Acme", 5), ("Beta", 20));
-        string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../002_StockTableModifierRC/bin/StockTableModifierRC.exe");
+        string program = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../StockTableModifierRC/bin/StockTableModifierRC.exe");
         var run = Process.Start(new ProcessStartInfo("mono", program) { RedirectStandardOutput = true, UseShellExecute = false });
         Thread.Sleep(4000);
         run.Kill();
