@@ -21,9 +21,7 @@ namespace StockTableModifierRC
         {
             Console.WriteLine(con.State);
 
-            string cmd = "UPDATE StockTable SET Value=Value+1";
-
-            using (OleDbCommand command = new OleDbCommand(cmd, con))
+            using (OleDbCommand command = new OleDbCommand("UPDATE StockTable SET Value=Value+1", con))
                 command.ExecuteNonQuery();
         }
 
