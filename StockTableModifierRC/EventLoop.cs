@@ -42,10 +42,10 @@ namespace StockTableModifierRC
                 ds.Clear();
                 adapter.Fill(ds, "Stocks");
 
-                foreach (DataRow Row in ds.Tables["Stocks"].Rows)
+                foreach (DataRow row in ds.Tables["Stocks"].Rows)
                 {
-                    Console.WriteLine(Row["CompanyName"]);
-                    Console.WriteLine(Row["Value"]);
+                    Console.WriteLine(row["CompanyName"]);
+                    Console.WriteLine(row["Value"]);
                 }
 
 
